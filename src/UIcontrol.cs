@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class UIcontrol : MonoBehaviour
+{
+    public static int Levelselected;//level passed to the ad manager
+}
