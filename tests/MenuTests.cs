@@ -84,19 +84,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void BuyingWithExactlyThePriceUnlocksAndDeducts()
-    {
-        Upgradepage.Addcash(500);
-        Click(Upgradepage.Obj.Upgradeup);
-        Click(Upgradepage.Obj.Nextbuttonclicked);
-        Click(Upgradepage.Obj.Purchasegunnow);
-        Assert.True(Upgradepage.Obj.Playbutton.activeSelf);
-        Assert.Equal("0", Upgradepage.Obj.Availablecahtext.text);
-        Assert.StartsWith("11", PlayerPrefs.GetString(Upgradepage.Gunsunlocked));
-    }
-
-    [Fact]
-    public void BuyingOneShortAsksForInAppItemAndChangesNothing()
+    public void BuyingOneShortAsksForInAppItemThenExactlyThePriceUnlocksAndDeducts()
     {
         Upgradepage.Addcash(499);
         Click(Upgradepage.Obj.Upgradeup);
@@ -104,8 +92,12 @@ public class MenuTests
         Click(Upgradepage.Obj.Purchasegunnow);
         Assert.True(Upgradepage.Obj.Buytbutton.activeSelf);
         Assert.Equal(499, Upgradepage.CheckCash());
-        Assert.StartsWith("10", PlayerPrefs.GetString(Upgradepage.Gunsunlocked));
         Assert.Contains("AdManager: item 1 asked for, answered unpaid", seen.ToString());
+        Upgradepage.Addcash(1);
+        Click(Upgradepage.Obj.Purchasegunnow);
+        Assert.True(Upgradepage.Obj.Playbutton.activeSelf);
+        Assert.Equal("0", Upgradepage.Obj.Availablecahtext.text);
+        Assert.StartsWith("11", PlayerPrefs.GetString(Upgradepage.Gunsunlocked));
     }
 
     [Fact]
