@@ -63,7 +63,7 @@ namespace UnityEngine
     public static class Engine
     {
         public static float time;
-        internal static bool loaded;//what the scene is built with is not printed
+        internal static bool loaded;//nothing is printed until the first scene has loaded
         internal static List<(float due, MonoBehaviour target, string method)> invokes = new List<(float, MonoBehaviour, string)>();
         static List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 
