@@ -107,10 +107,10 @@ public class Zoneselectionpage : MonoBehaviour
         Menupage.Obj.Invoke("Menupageup", 0.15f);
         Menupage.Playbuttonsound();
     }
-    public void Showmodenow()//Show menu
+    public void Showmodenow()//Show mode selection
     {
         ZoneselectionDown();
-        Menupage.Obj.Invoke("Menupageup", 0.5f);
+        Modeselectionpage.Obj.Invoke("Modeselectionup", 0.5f);
         Menupage.Playbuttonsound();
     }
     public void ShoTeamselectionnow()//Show teampage

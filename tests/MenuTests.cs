@@ -212,7 +212,7 @@ public class MenuTests
         Click(Zoneselectionpage.Obj.ShoTeamselectionnow);
         Assert.True(Shown(Teamselectionpage.Obj));
         Click(Zoneselectionpage.Obj.Showmodenow);
-        Assert.False(Menupage.Obj.AudiosourceMenu.mute);
+        Assert.True(Shown(Modeselectionpage.Obj));
         Storepage.IsFromeUpgrade = true;
         Click(Zoneselectionpage.Obj.ShowStorenow);
         Assert.True(Shown(Storepage.Obj));
