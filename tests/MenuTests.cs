@@ -213,6 +213,8 @@ public class MenuTests
         Assert.True(Shown(Teamselectionpage.Obj));
         Click(Zoneselectionpage.Obj.Showmodenow);
         Assert.True(Shown(Modeselectionpage.Obj));
+        Click(Zoneselectionpage.Obj.ShowMenunow);
+        Assert.False(Menupage.Obj.AudiosourceMenu.mute);
         Storepage.IsFromeUpgrade = true;
         Click(Zoneselectionpage.Obj.ShowStorenow);
         Assert.True(Shown(Storepage.Obj));
